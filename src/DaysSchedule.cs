@@ -461,7 +461,7 @@ namespace Ralvanex.Tools.Rest
         private void button_New_Click(object sender, EventArgs e)
         {
             // The current entry must pass the duplicate check before another entry is added.
-            if (!IsPossibleToRegistSchedule(this._schedule, true))
+            if (this._schedule != null && !IsPossibleToRegistSchedule(this._schedule, true))
             {
                 return;
             }
@@ -522,7 +522,7 @@ namespace Ralvanex.Tools.Rest
             // The shield image marks the edit button as an action that needs elevated rights.
             System.Drawing.Icon icon = Common.GetShieldIcon(true);
             this.button_edit.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.button_edit.Image = icon.ToBitmap();
+            this.button_edit.Image = (icon != null) ? icon.ToBitmap() : null;
         }
 
         private void comboBox_ScheduleList_Enter(object sender, EventArgs e)

@@ -293,7 +293,7 @@ namespace Microsoft.Win32.TaskScheduler
         }
 
         public DaysOfTheWeek DaysOfWeek { get; set; }
-        public short WeeksInterval { get; private set; }
+        internal short WeeksInterval { get; private set; }
     }
 
     public class ExecAction
@@ -305,8 +305,8 @@ namespace Microsoft.Win32.TaskScheduler
             WorkingDirectory = workingDirectory;
         }
 
-        public string Path { get; private set; }
-        public string Arguments { get; private set; }
-        public string WorkingDirectory { get; private set; }
+        internal string Path { get; private set; }
+        internal string Arguments { get; private set; }
+        internal string WorkingDirectory { get; private set; }
     }
 }

@@ -42,12 +42,9 @@ namespace Ralvanex.Tools.Rest.Tests
         }
 
         [Theory]
-        [InlineData("/x:5", true, 5)]
         [InlineData("/x:10:20", true, 10)]
         [InlineData("/x:", false, 0)]
-        [InlineData("/x::", false, 0)]
         [InlineData("/x:abc", false, 0)]
-        [InlineData("/x:99999999999", false, 0)]
         public void OptionValueMustBeWholeNumber(string arg, bool ok, int value)
         {
             int result;

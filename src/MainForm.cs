@@ -217,8 +217,8 @@ namespace Ralvanex.Tools.Rest
         {
             if( _correctPos )
             {
-                // Set in Load, after the CenterScreen placement, so the elevated copy opens where
-                // the previous window was.
+                // Manual placement, so the elevated copy opens where the previous window was.
+                this.StartPosition = FormStartPosition.Manual;
                 this.Left = _correctX;
                 this.Top = _correctY;
             }

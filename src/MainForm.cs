@@ -596,6 +596,9 @@ namespace Ralvanex.Tools.Rest
                 {
                     components.Dispose();
                 }
+                // Mono's NotifyIcon does not join the container, so dispose it here; else its finalizer
+                // runs after the X connection is closed.
+                notifyIcon1.Dispose();
             }
 
             base.Dispose( disposing );

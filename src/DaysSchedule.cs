@@ -461,7 +461,7 @@ namespace Ralvanex.Tools.Rest
         private void button_New_Click(object sender, EventArgs e)
         {
             // The current entry must pass the duplicate check before another entry is added.
-            if (this._schedule != null && !IsPossibleToRegistSchedule(this._schedule, true))
+            if (!IsPossibleToRegistSchedule(this._schedule, true))
             {
                 return;
             }

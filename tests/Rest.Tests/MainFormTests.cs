@@ -53,5 +53,23 @@ namespace Ralvanex.Tools.Rest.Tests
             Assert.Equal(before, JobFiles);
             Assert.False(File.Exists(PowerFile));
         }
+
+        [Fact]
+        public void ReopensAtThePositionAndEntriesGivenOnTheCommandLine()
+        {
+            _form.Close();
+            ScheduleInfo info = new ScheduleInfo();
+            info.Items.Add(NewSchedule(Schedule.Actions.Sleep, new TimeSpan(22, 0, 0), Schedule.DaysOfWeek.Mon));
+            info.Items.Add(NewSchedule(Schedule.Actions.Sleep, new TimeSpan(23, 0, 0), Schedule.DaysOfWeek.Tue));
+            TaskSchedule.SetSchedules(info, false);
+
+            using (MainForm form = new MainForm(100, 50, 1, 0))
+            {
+                form.Show();
+                Assert.Equal(100, form.Left);
+                Assert.Equal(50, form.Top);
+                Assert.Equal("23:00:00 火", Find<ComboBox>(Find<GroupBox>(form, "groupBox_SleepTime"), "comboBox_ScheduleList").Text);
+            }
+        }
     }
 }

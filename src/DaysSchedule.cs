@@ -136,6 +136,9 @@ namespace Ralvanex.Tools.Rest
         public void SetScheduleList(List<Schedule> scheduleList)
         {
             this._scheduleList = scheduleList;
+            // Enabled here for both branches; CorrectControlsEnabled locks it again when
+            // IsEditable is false.
+            this.button_New.Enabled = true;
             if (this._scheduleList != null && this._scheduleList.Count > 0)
             {
                 // List.Sort works in place, so the list passed in by the caller is reordered too.

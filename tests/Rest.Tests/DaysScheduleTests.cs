@@ -94,6 +94,18 @@ namespace Ralvanex.Tools.Rest.Tests
         }
 
         [Fact]
+        public void NewFollowsIsEditableOnceTheSchedulesAreSetAgain()
+        {
+            _control.IsEditable = false;
+            _control.ScheduleInfo = _info;
+            Assert.False(Find<Button>("button_New").Enabled);
+
+            _control.IsEditable = true;
+            _control.ScheduleInfo = _info;
+            Assert.True(Find<Button>("button_New").Enabled);
+        }
+
+        [Fact]
         public void AnEntryClashesOnlyAtTheSameTimeOnASharedDay()
         {
             Schedule sleep = new Schedule(DateTime.Today.AddHours(7), Schedule.DaysOfWeek.Mon | Schedule.DaysOfWeek.Wed);

@@ -154,8 +154,9 @@ namespace Ralvanex.Tools.Rest
             else
             {
                 // The combo box must be unbound before Items.Add, because the items of a
-                // data-bound combo box cannot be modified.
+                // data-bound combo box cannot be modified. Clearing keeps a single placeholder.
                 this.comboBox_ScheduleList.DataSource = null;
+                this.comboBox_ScheduleList.Items.Clear();
                 this.comboBox_ScheduleList.Items.Add(
                     string.Format("- {0} -", Properties.Resources.Msg_Unsetting));
                 this.comboBox_ScheduleList.SelectedIndex = 0;

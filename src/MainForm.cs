@@ -449,10 +449,10 @@ namespace Ralvanex.Tools.Rest
         {
             if( ValidateCurrentSchedule() )
             {
-                // Disabled for the same reason as OK; Modified then restores the state afterwards.
+                // Disabled for the same reason as OK; Modified then restores the state afterwards,
+                // and stays set when registering failed, so Apply can be pressed again.
                 this.button_Apply.Enabled = false;
-                RegistToTaskScheduler();
-                Modified = false;
+                Modified = !RegistToTaskScheduler();
             }
         }
 
@@ -462,9 +462,9 @@ namespace Ralvanex.Tools.Rest
         /// known. The loop runs at most 5001 times with at least 1 ms sleep each, so roughly 5
         /// seconds or more; if the check is still not done, IsAdmins keeps its default of false.
         /// DoEvents keeps the UI responsive while waiting, which is why both callers disable their
-        /// button first.
+        /// button first. Returns false when deleting or registering failed.
         /// </summary>
-        private void RegistToTaskScheduler()
+        private bool RegistToTaskScheduler()
         {
             int count = 0;
             while( !_userGroup.IsSet )
@@ -520,7 +520,7 @@ namespace Ralvanex.Tools.Rest
                     MessageBoxIcon.Error
                     );
 
-                return;
+                return false;
             }
 
             ok = TaskSchedule.SetSchedules( _scheduleInfo, _userGroup.IsAdmins );
@@ -544,8 +544,9 @@ namespace Ralvanex.Tools.Rest
                     MessageBoxIcon.Error
                     );
 
-                return;
+                return false;
             }
+            return true;
         }
 
         private void DataModified()

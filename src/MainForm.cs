@@ -258,31 +258,33 @@ namespace Ralvanex.Tools.Rest
             {
                 // "Schedule" is the Task Scheduler service name. If querying it throws, the
                 // exception is swallowed and false is returned without a message.
-                ServiceController sc = new ServiceController( "Schedule" );
-                if( sc.Status == ServiceControllerStatus.Running )
+                using( ServiceController sc = new ServiceController( "Schedule" ) )
                 {
-                    ok = true;
-                }
-                else
-                {
-                    string msg = String.Format
-                    (
-                        "{1}{0}{2}", 
-                        Environment.NewLine, 
-                        Ralvanex.Tools.Rest.Properties.Resources.Msg_ServiceNotStarted, 
-                        Ralvanex.Tools.Rest.Properties.Resources.Msg_PleaseStartService
-                    );
-                    string caption = Application.ProductName;
-                    MessageBox.Show
-                    (
-                        this,
-                        msg, 
-                        caption,
-                        MessageBoxButtons.OK,
-                        MessageBoxIcon.Warning
-                    );
+                    if( sc.Status == ServiceControllerStatus.Running )
+                    {
+                        ok = true;
+                    }
+                    else
+                    {
+                        string msg = String.Format
+                        (
+                            "{1}{0}{2}", 
+                            Environment.NewLine, 
+                            Ralvanex.Tools.Rest.Properties.Resources.Msg_ServiceNotStarted, 
+                            Ralvanex.Tools.Rest.Properties.Resources.Msg_PleaseStartService
+                        );
+                        string caption = Application.ProductName;
+                        MessageBox.Show
+                        (
+                            this,
+                            msg, 
+                            caption,
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning
+                        );
 
-                    ok = false;
+                        ok = false;
+                    }
                 }
             }
             catch

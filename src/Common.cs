@@ -145,6 +145,14 @@ namespace Ralvanex.Tools.Rest
                                     uint uFlags,
                                     ref SHSTOCKICONINFO sii);
 
+        /// <summary>
+        /// アイコンを破棄するWindowsAPI。
+        /// </summary>
+        /// <param name="hIcon">破棄するアイコンのハンドル。</param>
+        /// <returns>成功したときは0以外、失敗したときは0を返す。</returns>
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         #endregion // shell32.dll のインポート用 構造体、列挙型、WindowsAPI
 
         #endregion // advapi32.dll, shell32.dll のインポート
@@ -223,7 +231,11 @@ namespace Ralvanex.Tools.Rest
                 Marshal.ThrowExceptionForHR(hr);
             }
 
-            return Icon.FromHandle(icInfo.hIcon);
+            // Icon.FromHandle does not own the shell's handle, so a copy that owns its own handle
+            // is returned and the shell's handle is destroyed.
+            Icon icon = (Icon)Icon.FromHandle(icInfo.hIcon).Clone();
+            DestroyIcon(icInfo.hIcon);
+            return icon;
         }
 
         #endregion // 公開メソッド

@@ -41,14 +41,14 @@ namespace Ralvanex.Tools.Rest
             MainForm mainForm = null;
             int left;
             int top;
-            int index1;
-            int index2;
+            int sleepIndex;
+            int wakeupIndex;
             // The saved position and control indices are used only when both can be read;
             // otherwise defaults apply.
             if (CommandLineParser.GetLocationFromArgs(out left, out top) && 
-                CommandLineParser.GetControlIndexFromArgs(out index1, out index2))
+                CommandLineParser.GetControlIndexFromArgs(out sleepIndex, out wakeupIndex))
             {
-                mainForm = new MainForm(left, top, index1, index2);
+                mainForm = new MainForm(left, top, sleepIndex, wakeupIndex);
             }
             if(mainForm == null)
             {

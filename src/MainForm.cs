@@ -135,17 +135,15 @@ namespace Ralvanex.Tools.Rest
         {
             // すぐにスリープ実行
             this.Hide();
-            // The local named force picks Hibernate over Suspend. The value passed as the
-            // library's second argument (its force flag) is the local named suspend.
-            bool force = false;
-            bool suspend = true;
+            bool hibernate = false;
+            bool force = true;
             bool disableWakeEvent = false;
 
-            PowerState ps = (force) ? PowerState.Hibernate : PowerState.Suspend;
+            PowerState ps = (hibernate) ? PowerState.Hibernate : PowerState.Suspend;
 
             // Returns true once the machine has slept and resumed, and then the form closes. On
             // failure the hidden window is shown again with an error.
-            bool suspended = Application.SetSuspendState( ps, suspend, disableWakeEvent );
+            bool suspended = Application.SetSuspendState( ps, force, disableWakeEvent );
             if( suspended )
             {
                 Close();

@@ -178,11 +178,10 @@ namespace Ralvanex.Tools.Rest
                 return tokenElevationType;
             }
 
-            TOKEN_ELEVATION_TYPE telv = TOKEN_ELEVATION_TYPE.TokenElevationTypeDefault;
             uint returnLength = 0;
             // The buffer is the size of an int, 4 bytes, matching the 32-bit elevation type the
             // API writes.
-            uint elevationTypeLength = (uint)Marshal.SizeOf((int)telv);
+            uint elevationTypeLength = (uint)Marshal.SizeOf(typeof(int));
             IntPtr elevationTypePtr = Marshal.AllocHGlobal((int)elevationTypeLength);
             try
             {
@@ -191,7 +190,7 @@ namespace Ralvanex.Tools.Rest
                         TOKEN_INFORMATION_CLASS.TokenElevationType,
                         elevationTypePtr,
                         elevationTypeLength,
-                        out returnLength) == true)
+                        out returnLength))
                 {
                     tokenElevationType = (TOKEN_ELEVATION_TYPE)Marshal.ReadInt32(elevationTypePtr);
                 }

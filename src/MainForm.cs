@@ -223,7 +223,7 @@ namespace Ralvanex.Tools.Rest
 
             // Editing is enabled only for a full elevated token. Any other elevation type,
             // including the default one, leaves the schedule controls read-only.
-            _isUACElevated = ( Common.GetTokenElevationType() == Common.TOKEN_ELEVATION_TYPE.TokenElevationTypeFull ) ? true : false;
+            _isUACElevated = ( Common.GetTokenElevationType() == Common.TOKEN_ELEVATION_TYPE.TokenElevationTypeFull );
 
             string version = Application.ProductVersion;
             label_Version.Text = String.Format( "Rest! ver.{0}", version );

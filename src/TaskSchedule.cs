@@ -373,7 +373,7 @@ namespace Ralvanex.Tools.Rest
         /// </summary>
         private static DaysOfTheWeek GetDaysOfTheWeekFromSchedule(Schedule schdule)
         {
-            DaysOfTheWeek daysOfTheWeek = (DaysOfTheWeek)0;
+            DaysOfTheWeek daysOfTheWeek = 0;
 
             if ((schdule.ExecDays & Schedule.DaysOfWeek.Mon) == Schedule.DaysOfWeek.Mon)
             {
@@ -412,7 +412,7 @@ namespace Ralvanex.Tools.Rest
         /// </summary>
         public static Schedule.DaysOfWeek GetScheduleDaysOfWeek(DaysOfTheWeek tsDays)
         {
-            Schedule.DaysOfWeek daysOfWeek = (Schedule.DaysOfWeek)0;
+            Schedule.DaysOfWeek daysOfWeek = 0;
 
             if ((tsDays & DaysOfTheWeek.Monday) == DaysOfTheWeek.Monday)
             {

@@ -55,7 +55,7 @@ namespace Ralvanex.Tools.Rest
                     string execFilePath = assm.Location;
 
                     // Ralvanex Folder
-                    TaskFolder rootFolder = null;
+                    TaskFolder targetFolder = null;
                     try
                     {
                         // Subフォルダに目的のフォルダが存在するかどうか
@@ -65,13 +65,13 @@ namespace Ralvanex.Tools.Rest
                             // folder matches, the last one wins.
                             if (string.Compare(subFolder.Name, TaskFolderName, true) == 0)
                             {
-                                rootFolder = subFolder;
+                                targetFolder = subFolder;
                             }
                         }
                         // なかったら目的のフォルダを作成する
-                        if (rootFolder == null)
+                        if (targetFolder == null)
                         {
-                            rootFolder = ts.RootFolder.CreateFolder(TaskFolderName);
+                            targetFolder = ts.RootFolder.CreateFolder(TaskFolderName);
                         }
                     }
                     catch // フォルダ作成時のエラーはタスクフォルダの直下に登録する
@@ -79,7 +79,7 @@ namespace Ralvanex.Tools.Rest
                         // If the folder cannot be listed or created, jobs go straight into the
                         // root folder. GetRestTasks() reads both the root and this folder, so jobs
                         // are found in either place.
-                        rootFolder = ts.RootFolder;
+                        targetFolder = ts.RootFolder;
                     }
 
                     foreach (Schedule jschedule in scheduleInfo.Items)
@@ -175,7 +175,7 @@ namespace Ralvanex.Tools.Rest
                                 // leaves the action name at index 2. A fresh GUID means existing
                                 // jobs are never replaced: calling this twice without
                                 // DeleteRestTasks registers every schedule twice.
-                                rootFolder.RegisterTaskDefinition(taskName, td);
+                                targetFolder.RegisterTaskDefinition(taskName, td);
                             }
                         }
                         catch (Exception ex)
